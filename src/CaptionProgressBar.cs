@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace checkWebURL.Libs
 {
-    class CaptionProgressBar : ProgressBar
+    public class CaptionProgressBar : ProgressBar
     {
         private int WM_PAINT = 0x000F;
 

@@ -64,6 +64,7 @@ namespace checkWebURL.Libs
             this.res_type = trg.res_type;
             this.font_name = trg.font_name;
             this.font_size = trg.font_size;
+            this.followRedirectFlag = trg.followRedirectFlag;
             this.customUserAgentFlag = trg.customUserAgentFlag;
             this.customerUserAgentString = trg.customerUserAgentString;
             this.BasicAuthFlag = trg.BasicAuthFlag;
