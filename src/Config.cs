@@ -151,7 +151,7 @@ namespace checkWebURL.Libs
                 {
                     if (json.result_type != null)
                     {
-                        if (json.result_type is int)
+                        if (json.result_type is double)
                         {
                             int tmp_i = (int)json.result_type;
                             switch (tmp_i)

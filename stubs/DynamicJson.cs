@@ -31,7 +31,7 @@ namespace Codeplex.Data
             if (!obj.TryGetValue(binder.Name, out token)) return false;
             switch (token.Type)
             {
-                case JTokenType.Integer: result = token.Value<int>(); break;
+                case JTokenType.Integer:
                 case JTokenType.Float: result = token.Value<double>(); break;
                 case JTokenType.String: result = token.Value<string>(); break;
                 case JTokenType.Null: break;
