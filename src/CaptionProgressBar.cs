@@ -25,7 +25,7 @@ namespace checkWebURL.Libs
                     // Fraction of the range done, e.g. Minimum 0, Maximum 200, Value 50 gives
                     // 0.25, shown as "25% ( 50 / 200 )". Integer cast truncates, so 99.9% shows
                     // 99%.
-                    double db_Percentage = ((double)(this.Value - this.Minimum) / (double)(this.Maximum - this.Minimum));
+                    double db_Percentage = ((double)(this.Value - this.Minimum) / (this.Maximum - this.Minimum));
                     Caption = String.Format("{0}%", (int)(db_Percentage * 100));
                     if (this.Value > 0)
                         Caption += " ( " + this.Value + " / " + this.Maximum + " )";
