@@ -153,8 +153,7 @@ namespace checkWebURL.Libs
                     {
                         if (json.result_type is double)
                         {
-                            int tmp_i = (int)json.result_type;
-                            switch (tmp_i)
+                            switch ((int)json.result_type)
                             {
                                 case 0: this.res_type = Config.ResultType.ResultOnly; break;
                                 case 1: this.res_type = Config.ResultType.Buth; break;
